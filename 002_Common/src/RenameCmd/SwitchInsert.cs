@@ -584,7 +584,7 @@ namespace RenameCmd
       // Params for filename format
       private static Param ParamTrTi        = new Param(new string[] {   "TrTi"});
       private static Param ParamArTi        = new Param(new string[] {   "ArTi"});
-      private static Param ParamArAlTi      = new Param(new string[] {   "TrAlTi"});
+      private static Param ParamArAlTi      = new Param(new string[] {   "ArAlTi"});
       private static Param ParamTrAlTiYe    = new Param(new string[] {   "TrAlTiYe"});
       private static Param ParamTrArAlTi    = new Param(new string[] {   "TrArAlTi"});
       private static Param ParamTrArTi      = new Param(new string[] {   "TrArTi"});
