@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Common;
 using RenameCmd;
 using Xunit;
 
@@ -17,6 +16,23 @@ namespace Torvomex.Tests
 			argv[0] = folder.File(pattern);
 			switches.CopyTo(argv, 1);
 			return RenameCmd.Program.Main(argv);
+		}
+
+		/// <summary>Run, with what cmdren prints.</summary>
+		private static int Run(out string output, TestFolder folder, string pattern, params string[] switches)
+		{
+			StringWriter writer = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(writer);
+			try
+			{
+				return Run(folder, pattern, switches);
+			}
+			finally
+			{
+				Console.SetOut(console);
+				output = writer.ToString();
+			}
 		}
 
 		[Theory]
@@ -80,18 +96,9 @@ namespace Torvomex.Tests
 		{
 			using (TestFolder folder = new TestFolder("a_b.txt"))
 			{
-				StringWriter output = new StringWriter();
-				TextWriter console = Console.Out;
-				Console.SetOut(output);
-				try
-				{
-					Assert.Equal(1, Run(folder, "*.txt", switches));
-				}
-				finally
-				{
-					Console.SetOut(console);
-				}
-				Assert.Contains("Usage: cmdren", output.ToString());
+				string output;
+				Assert.Equal(1, Run(out output, folder, "*.txt", switches));
+				Assert.Contains("Usage: cmdren", output);
 				Assert.Equal(new[] { "a_b.txt" }, folder.Names());
 			}
 		}
@@ -130,19 +137,16 @@ namespace Torvomex.Tests
 			{
 				RenameCmd.ProductData.UsageCountFile = folder.File("cmdren.ini");
 				File.WriteAllText(RenameCmd.ProductData.UsageCountFile, (RenameCmd.ProductData.NagInterval - 1).ToString());
-				StringWriter output = new StringWriter();
-				TextWriter console = Console.Out;
-				Console.SetOut(output);
+				string output;
 				try
 				{
-					Run(folder, "*.txt", "-i", "x", "end");
+					Run(out output, folder, "*.txt", "-i", "x", "end");
 				}
 				finally
 				{
-					Console.SetOut(console);
 					RenameCmd.ProductData.UsageCountFile = countFile;
 				}
-				Assert.Contains("Please register", output.ToString());
+				Assert.Contains("Please register", output);
 				Assert.Equal(RenameCmd.ProductData.NagInterval.ToString(), File.ReadAllText(folder.File("cmdren.ini")));
 			}
 		}
@@ -151,10 +155,7 @@ namespace Torvomex.Tests
 		public void ExpiredTrialRefusesToRename()
 		{
 			string subKey = RenameCmd.ProductData.RegistrySubKey;
-			RenameCmd.ProductData.RegistrySubKey = "TorvomexTest" + Guid.NewGuid().ToString("N");
-			SerialNumber serial = SerialNumber.CreateTrial();
-			serial.RegDate = DateTime.Today.AddDays(-RenameCmd.ProductData.TotalEvaluationDays);
-			SerialNumberIoRegistry.Write(RenameCmd.ProductData.RegistrySubKey, serial);
+			RenameCmd.ProductData.RegistrySubKey = Trials.Expired(RenameCmd.ProductData.TotalEvaluationDays);
 			try
 			{
 				using (TestFolder folder = new TestFolder("a_b.txt"))

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Common;
 using Xunit;
 
 namespace Torvomex.Tests
@@ -144,10 +143,7 @@ namespace Torvomex.Tests
 		public void MainFormWithAnExpiredTrialRefusesToRename()
 		{
 			string subKey = ProductData.RegistrySubKey;
-			ProductData.RegistrySubKey = "TorvomexTest" + Guid.NewGuid().ToString("N");
-			SerialNumber serial = SerialNumber.CreateTrial();
-			serial.RegDate = DateTime.Today.AddDays(-ProductData.TotalEvaluationDays);
-			SerialNumberIoRegistry.Write(ProductData.RegistrySubKey, serial);
+			ProductData.RegistrySubKey = Trials.Expired(ProductData.TotalEvaluationDays);
 			try
 			{
 				using (TestFolder folder = new TestFolder("a_1.txt"))

@@ -54,12 +54,12 @@ namespace Torvomex.Tests
 				SerialNumber read = SerialNumberIoFile.Read(folder.File("serial.dat"));
 				Assert.Equal(new object[] { "Jane Doe", "TREN123-0000", serial.RegDate }, new object[] { read.User, read.Key, read.RegDate });
 			}
-			string subKey = "TorvomexTest" + Guid.NewGuid().ToString("N");
+			string subKey = Trials.NewSubKey();
 			Assert.True(SerialNumberIoRegistry.Write(subKey, serial));
 			SerialNumber fromRegistry = SerialNumberIoRegistry.Read(subKey);
 			Assert.Equal(new object[] { "Jane Doe", "TREN123-0000", serial.RegDate.Date },
 				new object[] { fromRegistry.User, fromRegistry.Key, fromRegistry.RegDate.Date });
-			Assert.Null(SerialNumberIoRegistry.Read("TorvomexTest" + Guid.NewGuid().ToString("N")));
+			Assert.Null(SerialNumberIoRegistry.Read(Trials.NewSubKey()));
 		}
 
 		[Fact]

@@ -79,6 +79,25 @@ namespace Torvomex.Tests
 		}
 	}
 
+	public static class Trials
+	{
+		/// <summary>A registry subkey that no serial number has been written under.</summary>
+		public static string NewSubKey()
+		{
+			return "TorvomexTest" + Guid.NewGuid().ToString("N");
+		}
+
+		/// <summary>A new subkey holding a trial begun totalDays ago, so expired today.</summary>
+		public static string Expired(int totalDays)
+		{
+			string subKey = NewSubKey();
+			Common.SerialNumber serial = Common.SerialNumber.CreateTrial();
+			serial.RegDate = DateTime.Today.AddDays(-totalDays);
+			Common.SerialNumberIoRegistry.Write(subKey, serial);
+			return subKey;
+		}
+	}
+
 	public static class Private
 	{
 		/// <summary>A private field of a form or panel, as its own code uses it.</summary>
