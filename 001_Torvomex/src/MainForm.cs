@@ -261,12 +261,10 @@ namespace Torvomex
 
 		private void btnReset_Click(object sender, System.EventArgs e)
 		{
+			// Each panel's Reset brackets its changes in its own BeginUpdate and EndUpdate; with
+			// false, none raises PreviewChanged, and the preview is recomputed once here.
 			foreach (IRenamePanel panel in m_Panels)
-			{
-				panel.BeginUpdate();
 				panel.Reset(false);
-				panel.EndUpdate(false);
-			}
 			UpdatePreview();
 		}
 	}
