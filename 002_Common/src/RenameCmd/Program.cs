@@ -32,7 +32,7 @@ namespace RenameCmd
 			"  -number extend|-ne all|1st|2nd|3rd|last <digits>\n" +
 			"  -number add|-na [start|end|none] <text1> <digits> <text2> [<start> [<increment>]]\n" +
 			"  -mp3 common|-mc TrTi|ArTi|ArAlTi|TrAlTiYe|TrArAlTi|TrArTi|TrTiYe [noskip]\n" +
-			"  -mp3 free|-mf <text0> <tag> [<text1> <tag> [<text2> <tag> [<text3>]]] [noskip]\n" +
+			"  -mp3 free|-mf <text0> <tag> <text1> [<tag> <text2> [<tag> <text3>]] [noskip]\n" +
 			"     tags: title artist album track year genre comment oldname";
 
 		public static int Main(string[] argv)
