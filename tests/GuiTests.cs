@@ -20,10 +20,10 @@ namespace Torvomex.Tests
 			return panel;
 		}
 
-		private static string Renamed(IRenamePanel panel, string name, bool isExtIncluded = false)
+		private static string Renamed(IRenamePanel panel, string name, bool isExtIncluded = false, int index = 0)
 		{
 			FileRenamer renamer = new FileRenamer(Path.GetTempPath(), name);
-			panel.Rename(renamer, 0, isExtIncluded);
+			panel.Rename(renamer, index, isExtIncluded);
 			return renamer.NewName.Name;
 		}
 
@@ -81,9 +81,7 @@ namespace Torvomex.Tests
 			PanelAuto panel = Shown(new PanelAuto());
 			Private.Get<ComboBox>(panel, "cbAutoFormat").SelectedIndex = 1;
 			Private.Get<TextBox>(panel, "tbText2").Text = " ";
-			FileRenamer renamer = new FileRenamer(Path.GetTempPath(), "song.mp3");
-			panel.Rename(renamer, 4, false);
-			Assert.Equal("005 song.mp3", renamer.NewName.Name);
+			Assert.Equal("005 song.mp3", Renamed(panel, "song.mp3", index: 4));
 
 			panel.Reset(false);
 			Private.Get<ComboBox>(panel, "cbFixDigitOccurrence").SelectedIndex = 1;
