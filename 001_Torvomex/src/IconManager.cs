@@ -113,8 +113,10 @@ namespace Torvomex
 			// call win32 function
 			Win32.SHGetFileInfo(path,attributes,ref shFileInfo,(uint)Marshal.SizeOf(shFileInfo),flags);
 
-			// return icon
-			return System.Drawing.Icon.FromHandle(shFileInfo.hIcon);
+			// return a copy of the icon and release the handle
+			Icon icon=(Icon)System.Drawing.Icon.FromHandle(shFileInfo.hIcon).Clone();
+			Win32.DestroyIcon(shFileInfo.hIcon);
+			return icon;
 		}
 
 		class NameIndexPair

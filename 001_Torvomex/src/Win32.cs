@@ -1,6 +1,6 @@
 /*
  * Declares the shell32 SHGetFileInfo call with the flags, attributes and structure it needs, which
- * IconManager uses to fetch small icons as handles.
+ * IconManager uses to fetch small icons as handles, and the user32 DestroyIcon call that releases them.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -44,5 +44,11 @@ namespace Torvomex
 			ref SHFILEINFO psfi,
 			uint cbSizeFileInfo,
 			uint uFlags);
+
+		/// <summary>
+		/// Releases an icon handle that SHGetFileInfo handed out.
+		/// </summary>
+		[DllImport("user32.dll")]
+		public static extern bool DestroyIcon(IntPtr hIcon);
 	}
 }

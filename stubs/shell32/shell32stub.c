@@ -1,8 +1,9 @@
 /*
- * STAND-IN for shell32.dll's SHGetFileInfo, which Linux lacks. Mono maps the program's
- * DllImport of shell32.dll to this library (dllmap in Torvomex.exe.config). It asks for no
- * real icon: every call hands back a blank, transparent 16x16 small icon, made as a
- * libgdiplus bitmap, which is what Icon.FromHandle takes as an icon handle under Mono.
+ * STAND-IN for shell32.dll's SHGetFileInfo and user32.dll's DestroyIcon, which Linux lacks.
+ * Mono maps the program's DllImports of shell32.dll and user32.dll to this library (dllmap in
+ * Torvomex.exe.config). It asks for no real icon: every call hands back a blank, transparent
+ * 16x16 small icon, made as a libgdiplus bitmap, which is what Icon.FromHandle takes as an
+ * icon handle under Mono. DestroyIcon disposes of that bitmap.
  */
 #include <dlfcn.h>
 #include <stddef.h>
@@ -15,6 +16,7 @@ typedef int (*CreateBitmapFromScan0)(int width, int height, int stride, int form
 	unsigned char *scan0, void **bitmap);
 typedef struct { unsigned int version; void *callback; int noThread; int noCodecs; } StartupInput;
 typedef int (*Startup)(void **token, const StartupInput *input, void *output);
+typedef int (*DisposeImage)(void *image);
 
 /* The start of SHFILEINFO: hIcon comes first */
 typedef struct { void *hIcon; int iIcon; int dwAttributes; } FileInfo;
@@ -46,4 +48,15 @@ void *SHGetFileInfo(const void *path, unsigned int attributes, FileInfo *info,
 	info->hIcon = bitmap;
 	info->iIcon = 0;
 	return (void *)1;
+}
+
+int DestroyIcon(void *icon)
+{
+	void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
+	if (gdiplus == NULL)
+		gdiplus = dlopen("libgdiplus.so", RTLD_LAZY);
+	if (gdiplus == NULL || icon == NULL)
+		return 0;
+	DisposeImage dispose = (DisposeImage)dlsym(gdiplus, "GdipDisposeImage");
+	return dispose != NULL && dispose(icon) == 0;
 }
