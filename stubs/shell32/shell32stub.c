@@ -21,12 +21,18 @@ typedef int (*DisposeImage)(void *image);
 /* The start of SHFILEINFO: hIcon comes first */
 typedef struct { void *hIcon; int iIcon; int dwAttributes; } FileInfo;
 
-void *SHGetFileInfo(const void *path, unsigned int attributes, FileInfo *info,
-	unsigned int size, unsigned int flags)
+static void *OpenGdiplus(void)
 {
 	void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
 	if (gdiplus == NULL)
 		gdiplus = dlopen("libgdiplus.so", RTLD_LAZY);
+	return gdiplus;
+}
+
+void *SHGetFileInfo(const void *path, unsigned int attributes, FileInfo *info,
+	unsigned int size, unsigned int flags)
+{
+	void *gdiplus = OpenGdiplus();
 	if (gdiplus == NULL || info == NULL)
 		return NULL;
 	CreateBitmapFromScan0 create = (CreateBitmapFromScan0)dlsym(gdiplus, "GdipCreateBitmapFromScan0");
@@ -52,9 +58,7 @@ void *SHGetFileInfo(const void *path, unsigned int attributes, FileInfo *info,
 
 int DestroyIcon(void *icon)
 {
-	void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
-	if (gdiplus == NULL)
-		gdiplus = dlopen("libgdiplus.so", RTLD_LAZY);
+	void *gdiplus = OpenGdiplus();
 	if (gdiplus == NULL || icon == NULL)
 		return 0;
 	DisposeImage dispose = (DisposeImage)dlsym(gdiplus, "GdipDisposeImage");
