@@ -38,7 +38,7 @@ namespace TagInfo
 		{
 			File = "";
 			HasId3v1 = false;
-			HasId3v1 = false;
+			HasId3v2 = false;
 			Title = "";
 			Artist = "";
 			Album = "";

@@ -96,7 +96,7 @@ namespace TagInfo
             }
             else if (frame.Size > 0)
             {
-                br.BaseStream.Seek((long)frame.Size, SeekOrigin.Current);
+                br.BaseStream.Seek(frame.Size, SeekOrigin.Current);
             }
 
             return frame;
@@ -162,9 +162,8 @@ namespace TagInfo
             uint retVal = 0;
             foreach (byte b in bytes)
             {
-                char b2 = (char)b;
                 retVal = retVal << 7
-                         | b2 & (uint)127;
+                         | b & 127u;
             }
             return retVal;
         }
@@ -196,7 +195,7 @@ namespace TagInfo
                 byte[] data = ((Id3v2Frame)framesHash[frameName]).Data;
                 if (data == null || data.Length == 0)
                     return "";
-                int encId = (int)data[0];
+                int encId = data[0];
                 if (encId >= 0 && encId < 4)
                 {
                     string value = EncodingList[encId].GetString(data, 1, data.Length - 1);
@@ -266,13 +265,13 @@ namespace TagInfo
                 Id3v2Frame frame = Id3v2Frame.Read(br, Version);
                 if (frame.IsPadding)
                 {
-                    br.BaseStream.Position = Convert.ToInt64(Size);
+                    br.BaseStream.Position = Size;
                     return;
                 }
                 try { framesHash.Add(frame.Id, frame); }
                 catch (Exception) { }
             }
-            while (br.BaseStream.Position <= Convert.ToInt64(Size));
+            while (br.BaseStream.Position <= Size);
         }
 
         private void ReadFooter(BinaryReader br)
@@ -287,7 +286,7 @@ namespace TagInfo
             br.ReadBytes(2);
             long remaining = br.BaseStream.Length - br.BaseStream.Position;
             if (remaining > 0)
-                br.BaseStream.Seek(Math.Min((long)ExtHeaderSize, remaining), SeekOrigin.Current);
+                br.BaseStream.Seek(Math.Min(ExtHeaderSize, remaining), SeekOrigin.Current);
         }
 
         private void ParseSongInfoFrames()
