@@ -137,8 +137,8 @@ namespace Torvomex
 			this.button1.Text = "edit";
 			this.toolTip1.SetToolTip(this.button1, "Edit your custom word casing list.");
 			this.button1.Visible = false;
-			this.button1.MouseEnter += new System.EventHandler(this.label5_MouseEnter);
-			this.button1.MouseLeave += new System.EventHandler(this.label5_MouseLeave);
+			this.button1.MouseEnter += new System.EventHandler(this.button1_MouseEnter);
+			this.button1.MouseLeave += new System.EventHandler(this.button1_MouseLeave);
 			// 
 			// cbEnglishWords
 			// 
@@ -241,13 +241,13 @@ namespace Torvomex
 			OnPreviewChanged();
 		}
 
-		private void label5_MouseEnter(object sender, System.EventArgs e)
+		private void button1_MouseEnter(object sender, System.EventArgs e)
 		{
 			Control c = (Control)sender;				
 			c.ForeColor = Color.Red;
 		}
 
-		private void label5_MouseLeave(object sender, System.EventArgs e)
+		private void button1_MouseLeave(object sender, System.EventArgs e)
 		{
 			Control c = (Control)sender;				
 			c.ForeColor = Color.FromKnownColor(KnownColor.WindowText);

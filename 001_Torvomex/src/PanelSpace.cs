@@ -255,12 +255,12 @@ namespace Torvomex
 		{
 			bool isUscore_2_Space = false;
 			bool isPeriod_2_Space = false;
-			// No check box feeds the comma flags, so they stay false.
-			bool isComa_2_Space = false;
+			// No check box feeds the hyphen flags, so they stay false.
+			bool isHyphen_2_Space = false;
 			bool isPercent20_2_Space = false;
 			bool isSpace_2_Uscore = false;
 			bool isSpace_2_Period = false;
-			bool isSpace_2_Coma = false;
+			bool isSpace_2_Hyphen = false;
 
 			if (cbUScoreToSpace.Enabled && cbUScoreToSpace.Checked)
 			{
@@ -286,15 +286,14 @@ namespace Torvomex
 			
 			// The first argument is a literal false, while the two later calls receive
 			// isExtIncluded.
-			renamer.SpaceConvert(false, isUscore_2_Space, isPeriod_2_Space, isComa_2_Space, isPercent20_2_Space, 
-				isSpace_2_Uscore, isSpace_2_Period, isSpace_2_Coma);
+			renamer.SpaceConvert(false, isUscore_2_Space, isPeriod_2_Space, isHyphen_2_Space, isPercent20_2_Space, 
+				isSpace_2_Uscore, isSpace_2_Period, isSpace_2_Hyphen);
 
 			if (cbSeperateCapitalWords.Checked)
 			{
 				// cbNumberToRight is enabled only while splitting is checked, so its value is read
 				// only inside this branch.
-				bool isNumberToRight = (cbNumberToRight.Checked);
-				renamer.SpaceSplitCamelCasedWords(isExtIncluded, isNumberToRight);
+				renamer.SpaceSplitCamelCasedWords(isExtIncluded, cbNumberToRight.Checked);
 			}
 
 			bool isAllSpaces = false;
