@@ -92,34 +92,32 @@ namespace Common
 				int bwround = bwdiv2 + ((bw%2) == 1 ? 1 : 0 );
 				int r = borderRoundness;
 				int r2 = 2*r;
-				int Width = base.Width;
-				int Height = base.Height;
 
 				// Prepare drawing.
 				int left = bwdiv2;
-				int btm = bwdiv2;
+				int top = bwdiv2;
 				int right = Width  - bwround;
-				int top = Height  - bwround;
+				int bottom = Height  - bwround;
 
 				Pen pen = new Pen( BorderColor, borderWidth );
 
 				if( borderRoundness == 0 )
 				{
-					e.Graphics.DrawRectangle(pen, left, btm, right - bwdiv2, top - bwdiv2);
+					e.Graphics.DrawRectangle(pen, left, top, right - bwdiv2, bottom - bwdiv2);
 				}
 				else
 				{
-					// Draw using int left, int btm, int right, int top, int r.
+					// Draw using int left, int top, int right, int bottom, int r.
 					// Draw straight lines.
-					e.Graphics.DrawLine(pen, left + r, btm, right - r, btm);
 					e.Graphics.DrawLine(pen, left + r, top, right - r, top);
-					e.Graphics.DrawLine(pen, left, btm + r, left, top - r);
-					e.Graphics.DrawLine(pen, right, btm + r, right, top - r);
+					e.Graphics.DrawLine(pen, left + r, bottom, right - r, bottom);
+					e.Graphics.DrawLine(pen, left, top + r, left, bottom - r);
+					e.Graphics.DrawLine(pen, right, top + r, right, bottom - r);
 					// Draw corners.
-					e.Graphics.DrawArc(pen, left, btm, r2, r2, 180, 90);
-					e.Graphics.DrawArc(pen, right - r2, btm, r2, r2, 265, 100);
-					e.Graphics.DrawArc(pen, right - r2, top - r2, r2, r2, 355, 100);
-					e.Graphics.DrawArc(pen, left, top - r2, r2, r2, 85, 100);
+					e.Graphics.DrawArc(pen, left, top, r2, r2, 180, 90);
+					e.Graphics.DrawArc(pen, right - r2, top, r2, r2, 265, 100);
+					e.Graphics.DrawArc(pen, right - r2, bottom - r2, r2, r2, 355, 100);
+					e.Graphics.DrawArc(pen, left, bottom - r2, r2, r2, 85, 100);
 				}
 			}
 		}
