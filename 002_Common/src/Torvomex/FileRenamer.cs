@@ -183,7 +183,7 @@ namespace Torvomex
 					StringBuilder sb = new StringBuilder(str);
 					for (int i = 0; i < sb.Length; i++) 
 					{
-						if (i == 0 || !char.IsLetterOrDigit(sb[i-1]) && sb[i-1] != '\'' && sb[i-1] != (char)0x2019 ) 
+						if (i == 0 || !char.IsLetterOrDigit(sb[i-1]) && sb[i-1] != '\'' && sb[i-1] != '\u2019' ) 
 						{
 							sb[i] = char.ToUpper(sb[i]);
 						} 
